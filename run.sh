@@ -39,6 +39,7 @@ if [ "$mode" = start ]; then
   mono src/bin/Debug/net48/dummyReader.exe
 else
   dotnet build tests/dummyReader.Tests.csproj -v q -nologo
-  xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-    tests/bin/Debug/net48/dummyReader.Tests.dll -noappdomain
+  packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+  xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+    tests/bin/Debug/net48/dummyReader.Tests.dll
 fi
