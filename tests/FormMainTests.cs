@@ -86,8 +86,9 @@ namespace dummyReader.Tests
             Assert.True(Field<System.Windows.Forms.Timer>("timerTestDatabase").Enabled);
             Assert.False(Field<ComboBox>("comboBoxContentGroup").Enabled);
 
+            // The retry comes sooner than every 30 s, so that the test need not wait.
+            Field<System.Windows.Forms.Timer>("timerTestDatabase").Interval = 100;
             form.textBoxMysqlPassword.Text = Password;
-            Call("timerTestDatabase_Tick", null, EventArgs.Empty);
             WaitFor(() => Field<bool>("dbOK"));
             Assert.False(Field<System.Windows.Forms.Timer>("timerTestDatabase").Enabled);
         }
@@ -322,9 +323,9 @@ namespace dummyReader.Tests
             }
         }
 
-        private object Call(string name, params object[] args)
+        private object Call(string name)
         {
-            return typeof(FormMain).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            return typeof(FormMain).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
         }
 
         private static void WaitFor(Func<bool> done)
