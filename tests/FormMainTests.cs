@@ -75,7 +75,7 @@ namespace dummyReader.Tests
             Assert.False(Field<System.Windows.Forms.Timer>("timerTestDatabase").Enabled);
             Assert.Equal(new[] { "Global", "North", "South" }, Field<ComboBox>("comboBoxContentGroup").Items.Cast<string>());
             Assert.Equal(new[] { "Custom|True|Reader Inactive|15" }, Rows("SELECT moduleName, ok, message, `interval` FROM agent_status"));
-            Assert.Equal(Rows("SELECT ID FROM source WHERE name='CBP Border Wait Times' AND type='BorderWaitTimes'"), new[] { Field<int>("dataSourceID").ToString() });
+            Assert.Equal(new[] { Field<int>("dataSourceID").ToString() }, Rows("SELECT ID FROM source WHERE name='CBP Border Wait Times' AND type='BorderWaitTimes'"));
         }
 
         [Fact]
