@@ -157,6 +157,7 @@ namespace dummyReader.Tests
             playPause.PerformClick();
             Assert.Equal(new[] { "Reader Active" }, Rows("SELECT message FROM agent_status"));
             Assert.True(Field<System.Windows.Forms.Timer>("timerDatafeed").Enabled && Field<Button>("radButtonReadNow").Enabled);
+            WaitFor(() => Field<int>("clockSeconds") < 15 * 60);
 
             playPause.PerformClick();
             Assert.Equal(new[] { "Reader Inactive" }, Rows("SELECT message FROM agent_status"));
