@@ -204,12 +204,13 @@ namespace dummyReader.Tests
         {
             Start(Settings(Password, "San Ysidro", "Otay Mesa"));
             Read(Feed);
-            List<string> before = Rows("SELECT TAG.ID, TAG.`key`, TAG.`value` FROM custom_tag TAG JOIN custom C ON C.ID=TAG.customID WHERE C.datafeedChar='250401' ORDER BY TAG.ID");
+            const string tags = "SELECT TAG.ID, TAG.`key`, TAG.`value` FROM custom_tag TAG JOIN custom C ON C.ID=TAG.customID WHERE C.datafeedChar='250401' ORDER BY TAG.ID";
+            List<string> before = Rows(tags);
 
             Field<DataGridView>("radGridPorts").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "Otay Mesa").Cells[0].Value = false;
             Read(Feed.Replace("<delay_minutes>45</delay_minutes>", "<delay_minutes>50</delay_minutes>"));
 
-            List<string> after = Rows("SELECT TAG.ID, TAG.`key`, TAG.`value` FROM custom_tag TAG JOIN custom C ON C.ID=TAG.customID WHERE C.datafeedChar='250401' ORDER BY TAG.ID");
+            List<string> after = Rows(tags);
             Assert.Equal(new[] { before.First(t => t.Contains("|passengerDelayMinutes|")).Replace("|45", "|50") }, after.Except(before));
             Assert.Equal(before.Count, after.Count);
             Assert.Equal(new[] { "250401" }, Rows("SELECT datafeedChar FROM custom"));
