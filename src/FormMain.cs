@@ -97,6 +97,7 @@ namespace dummyReader
             textBoxMysqlDatabase.Text = DatabaseName;
             textBoxMysqlUserid.Text = MySQLUserid;
             textBoxMysqlPassword.Text = MySQLPassword;
+            numericUpDownMySQLPort.Value = MySQLPort;
             ignoreEvents = false;
 
             dbConn = new MySqlConnection();
@@ -138,6 +139,7 @@ namespace dummyReader
                 MySQLUserid = this.MySQLUserid,
                 MySQLPassword = this.MySQLPassword,
                 DatabaseName = this.DatabaseName,
+                MySQLPort = this.MySQLPort,
                 clockInterval = this.clockInterval,
                 enabled = this.enabled,
                 flowURL = this.flowURL,
@@ -155,6 +157,7 @@ namespace dummyReader
             this.MySQLUserid = instance.MySQLUserid;
             this.MySQLPassword = instance.MySQLPassword;
             this.DatabaseName = instance.DatabaseName;
+            this.MySQLPort = instance.MySQLPort;
             this.clockInterval = instance.clockInterval;
             this.enabled = instance.enabled;
             this.flowURL = instance.flowURL;
@@ -390,16 +393,26 @@ namespace dummyReader
                 contentGroups.Clear();
                 comboBoxContentGroup.Items.Add("Global");
                 contentGroups.Add("Global", null);
-                dbCommandGUI.CommandText = "SELECT ID, hub_name FROM sr_users_hub";
-                using (MySqlDataReader mysqlReader3 = dbCommandGUI.ExecuteReader())
+                try
                 {
-                    while (mysqlReader3.Read())
+                    dbCommandGUI.CommandText = "SELECT ID, hub_name FROM sr_users_hub";
+                    using (MySqlDataReader mysqlReader3 = dbCommandGUI.ExecuteReader())
                     {
-                        string itemText =  mysqlReader3.GetString(1);
-                        // hub_name values must be unique, because a repeat makes Add throw.
-                        contentGroups.Add(itemText, mysqlReader3.GetInt32(0));
-                        comboBoxContentGroup.Items.Add(itemText);
+                        while (mysqlReader3.Read())
+                        {
+                            string itemText =  mysqlReader3.GetString(1);
+                            // A repeated hub_name is listed once, with the first hub's ID.
+                            if (!contentGroups.ContainsKey(itemText))
+                            {
+                                contentGroups.Add(itemText, mysqlReader3.GetInt32(0));
+                                comboBoxContentGroup.Items.Add(itemText);
+                            }
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    BLSoft.ErrorLog.Log(BLSoft.ErrorLogType.Error, instanceName + ": " + ex.Message);
                 }
                 // This restores the saved group. When that name is no longer among the items,
                 // SelectedIndex is -1 and the selection falls back to "Global".
@@ -478,6 +491,12 @@ namespace dummyReader
 
         private void backgroundWorkerDatafeed_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // An exception that escaped the worker counts as a failure.
+            if (e.Error != null)
+            {
+                errMsg = e.Error.Message;
+            }
+
             // Success is judged only by errMsg being empty.
             if (errMsg.Length == 0)
             {
@@ -519,8 +538,18 @@ namespace dummyReader
             DBInit();
             if (DBConnect())
             {
-                ReadFeed(portIDs);
-                DBDisconnect();
+                try
+                {
+                    ReadFeed(portIDs);
+                }
+                finally
+                {
+                    DBDisconnect();
+                }
+            }
+            else
+            {
+                errMsg = "Could not connect to database.";
             }
         }
 

@@ -13,6 +13,7 @@ namespace dummyReader
         public string MySQLUserid;
         public string MySQLPassword;
         public string DatabaseName;
+        public int MySQLPort = 3306;
         public int clockInterval;
         public bool enabled;
         public string flowURL;

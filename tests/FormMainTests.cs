@@ -56,6 +56,7 @@ namespace dummyReader.Tests
             saved.clockInterval = 7;
             saved.flowURL = "flow.example/chameleon";
             saved.readFromBL = true;
+            saved.MySQLPort = FreePort();
             Start(saved);
 
             Instance got = form.GetInstance();
@@ -63,17 +64,23 @@ namespace dummyReader.Tests
                 new object[] { got.name, got.MySQLServer, got.MySQLUserid, got.MySQLPassword, got.DatabaseName, got.clockInterval, got.enabled, got.flowURL, got.contentGroup, got.readFromBL });
             Assert.Equal(new[] { "El Paso" }, got.ports);
             Assert.Equal("Test", form.Text);
+            // The load checked the database on the saved port, where nothing answers.
+            Assert.Equal(saved.MySQLPort, got.MySQLPort);
+            Assert.Equal(saved.MySQLPort, (int)Field<NumericUpDown>("numericUpDownMySQLPort").Value);
+            Assert.False(Field<bool>("dbOK"));
         }
 
         [Fact]
         public void StartChecksTheDatabaseAndFillsTheContentGroups()
         {
-            Sql("INSERT INTO sr_users_hub (ID, hub_name) VALUES (5, 'North'), (6, 'South')");
+            Sql("INSERT INTO sr_users_hub (ID, hub_name) VALUES (5, 'North'), (6, 'South'), (7, 'North')");
             Start(Settings(Password));
 
             Assert.True(Field<bool>("dbOK"));
             Assert.False(Field<System.Windows.Forms.Timer>("timerTestDatabase").Enabled);
             Assert.Equal(new[] { "Global", "North", "South" }, Field<ComboBox>("comboBoxContentGroup").Items.Cast<string>());
+            Assert.Equal("Global", Field<ComboBox>("comboBoxContentGroup").Text);
+            Assert.Equal(System.Data.ConnectionState.Closed, Field<MySqlConnection>("dbConnGUI").State);
             Assert.Equal(new[] { "Custom|True|Reader Inactive|15" }, Rows("SELECT moduleName, ok, message, `interval` FROM agent_status"));
             Assert.Equal(new[] { Field<int>("dataSourceID").ToString() }, Rows("SELECT ID FROM source WHERE name='CBP Border Wait Times' AND type='BorderWaitTimes'"));
         }
@@ -244,6 +251,11 @@ namespace dummyReader.Tests
             Read(Feed.Remove(fastLanes, Feed.IndexOf("</FAST_lanes>", fastLanes) + "</FAST_lanes>".Length - fastLanes));
             Assert.DoesNotContain("Feed read successfully.", Field<TextBox>("textBoxStatus").Text);
             Assert.Equal(new[] { "0" }, Rows("SELECT COUNT(*) FROM custom"));
+
+            form.textBoxMysqlPassword.Text = "wrong";
+            Read(Feed);
+            Assert.EndsWith("Could not connect to database.", Field<TextBox>("textBoxStatus").Text);
+            Assert.Equal(new[] { "False|Could not connect to database." }, Rows("SELECT ok, message FROM agent_status"));
         }
 
         [Fact]
