@@ -396,15 +396,15 @@ namespace dummyReader
                 try
                 {
                     dbCommandGUI.CommandText = "SELECT ID, hub_name FROM sr_users_hub";
-                    using (MySqlDataReader mysqlReader3 = dbCommandGUI.ExecuteReader())
+                    using (MySqlDataReader mysqlReader = dbCommandGUI.ExecuteReader())
                     {
-                        while (mysqlReader3.Read())
+                        while (mysqlReader.Read())
                         {
-                            string itemText =  mysqlReader3.GetString(1);
+                            string itemText = mysqlReader.GetString(1);
                             // A repeated hub_name is listed once, with the first hub's ID.
                             if (!contentGroups.ContainsKey(itemText))
                             {
-                                contentGroups.Add(itemText, mysqlReader3.GetInt32(0));
+                                contentGroups.Add(itemText, mysqlReader.GetInt32(0));
                                 comboBoxContentGroup.Items.Add(itemText);
                             }
                         }
@@ -563,12 +563,12 @@ namespace dummyReader
 
             try
             {
-                RestClient wxClient = new RestClient(whichURL);
+                RestClient client = new RestClient(whichURL);
                 // The timeout is in milliseconds. A failed request gives content that
                 // XDocument.Parse rejects, and that lands in the catch.
-                wxClient.Timeout = 5000;
-                RestRequest wxRequest = new RestRequest(RestSharp.Method.GET);
-                string input = wxClient.Execute(wxRequest).Content;
+                client.Timeout = 5000;
+                RestRequest request = new RestRequest(RestSharp.Method.GET);
+                string input = client.Execute(request).Content;
                 XDocument doc = XDocument.Parse(input);
 
                 foreach (XElement port in doc.Descendants("port"))
@@ -727,13 +727,13 @@ namespace dummyReader
                     while (mysqlReader.Read())
                     {
                         int id = mysqlReader.GetInt32(0);
-                        string aChar = mysqlReader.GetString(1);
+                        string datafeedChar = mysqlReader.GetString(1);
 
                         // When several rows share a datafeedChar, only the first ID read is kept
                         // and updated. The others are never touched or deleted.
-                        if (!currentRecords.ContainsKey(aChar))
+                        if (!currentRecords.ContainsKey(datafeedChar))
                         {
-                            currentRecords.Add(aChar, id);
+                            currentRecords.Add(datafeedChar, id);
                         }
                     }
                 }
@@ -966,11 +966,11 @@ namespace dummyReader
                 string dbLocation = prefItems.GetValue("DBLocation");
                 string databaseName = prefItems.GetValue("DBName");
                 int dbPort = 3306;
-                string temp = prefItems.GetValue("DBPort");
+                string dbPortText = prefItems.GetValue("DBPort");
 
                 // All three settings must be present and DBPort must parse. Otherwise nothing is
                 // changed.
-                if ((dbLocation.Length > 0) && (databaseName.Length > 0) && (int.TryParse(temp, out dbPort)))
+                if ((dbLocation.Length > 0) && (databaseName.Length > 0) && (int.TryParse(dbPortText, out dbPort)))
                 {
                     textBoxMysqlServer.Text = dbLocation;
                     textBoxMysqlDatabase.Text = databaseName;
