@@ -939,8 +939,7 @@ namespace dummyReader
             {
                 _clockSeconds = value;
                 // Seconds are shown as m:ss. For example, 905 gives "15:05" and 300 gives "5:00".
-                string seconds = string.Format("{0}:{1:00}", _clockSeconds / 60, _clockSeconds % 60);
-                textBoxClock.Text = seconds;
+                textBoxClock.Text = string.Format("{0}:{1:00}", _clockSeconds / 60, _clockSeconds % 60);
             }
         }
 
